@@ -1,0 +1,62 @@
+namespace C2Wpf.Common.Mvvm
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+
+    /// <summary>
+    /// Messanger to send and listen messages
+    /// </summary>
+    public class Messenger
+    {
+        /// <summary>
+        /// Keyed by the compile-time message type; entries are only ever added here, never removed.
+        /// </summary>
+        private Dictionary<Type, MessengerRecipientsList> m_recipients = new Dictionary<Type, MessengerRecipientsList>();
+
+        /// <summary>
+        /// Listen message
+        /// </summary>
+        /// <typeparam name="TMessage">Type of message</typeparam>
+        /// <param name="actionOwner">Action owner</param>
+        /// <param name="action">Action to execute</param>
+        public void Listen<TMessage>(object actionOwner, Action<TMessage> action)
+        {
+            var messageType = typeof(TMessage);
+            MessengerRecipientsList recipients = null;
+            m_recipients.TryGetValue(messageType, out recipients);
+            if (recipients == null)
+            {
+                recipients = new MessengerRecipientsList();
+                m_recipients.Add(messageType, recipients);
+            }
+            // Only a weak link to the handler is kept, so listening does not keep actionOwner
+            // alive. Dead entries stay in the list and are skipped on Send.
+            var recipient = new MessengerRecipient(new ActionWeakRef<TMessage>(actionOwner, action));
+            recipients.Add(recipient);
+        }
+
+        /// <summary>
+        /// Send message
+        /// </summary>
+        /// <typeparam name="TMessage">Type of message</typeparam>
+        /// <param name="message">The message</param>
+        public void Send<TMessage>(TMessage message)
+        {
+            // typeof(TMessage) is the static type, so Send<Base>(derived) reaches only Base
+            // listeners.
+            var messageType = typeof(TMessage);
+            MessengerRecipientsList recipients = null;
+            m_recipients.TryGetValue(messageType, out recipients);
+            if (recipients == null || recipients.Count <= 0)
+                return;
+
+            // A handler that calls Listen for this same type during Send changes the list being
+            // enumerated, and List then throws.
+            foreach (var recipient in recipients)
+            {
+                recipient.ActionToExecute.Execute(message);
+            }
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.Serialization;
+using ER.Shared.Common;
+
+namespace ER.Shared.Placeholders
+{
+    /// <summary>
+    /// Recipient address placeholder for automatic, HTML and plain text mail. Its Formatting is
+    /// stored as a data member.
+    /// </summary>
+    [DataContract(Namespace = "http://www.calnelia.com")]
+    [Serializable]
+    public class PlaceholderRecipientAddress : PlaceholderBase
+    {
+        public override IPlaceholderDesc Clone()
+        {
+            return new PlaceholderRecipientAddress();
+        }
+
+        public override string DisplayName => "Recipient address";
+
+        [DataMember]
+        public EnumTextualPlaceholderFormatting Formatting { get; set; }
+
+        public override bool ExistInFormat(EnumMailFormat format)
+        {
+            return format == EnumMailFormat.AutomaticallyDetect || format == EnumMailFormat.Html ||
+                   format == EnumMailFormat.PlainText;
+        }
+
+        [Browsable(false)]
+        public override bool IsComplex => false;
+    }
+}

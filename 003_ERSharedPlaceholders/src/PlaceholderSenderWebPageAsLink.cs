@@ -1,0 +1,54 @@
+using System;
+using ER.Shared.Placeholders.Properties;
+using System.Runtime.Serialization;
+
+namespace ER.Shared.Placeholders
+{
+    /// <summary>
+    /// Sender's web page rendered as a link. It is not complex, so the collection never gives it a
+    /// sequence ID.
+    /// </summary>
+    [Serializable, DataContract(Namespace = "http://www.calnelia.com")]
+    public class PlaceholderSenderWebPageAsLink : PlaceholderBaseLink
+    {
+        public override string DisplayName
+        {
+            get { return "Web page as link"; }
+        }
+
+        /// <summary>
+        /// A fresh instance is returned, so Formatting on the copy starts at DoNotChange.
+        /// </summary>
+        public override Common.IPlaceholderDesc Clone()
+        {
+            return new PlaceholderSenderWebPageAsLink();
+        }
+
+        /// <summary>
+        /// True only for Text, Html and Rtf; any other value of the format enum gives false.
+        /// </summary>
+        public override bool ExistInFormat(Common.EnumMailFormat format)
+        {
+            switch (format)
+            {
+                case Common.EnumMailFormat.Text:
+                case Common.EnumMailFormat.Html:
+                case Common.EnumMailFormat.Rtf:
+                    {
+                        return true;
+                    }
+            }
+
+            return false;
+        }
+
+        [System.ComponentModel.Browsable(false)]
+        public override bool IsComplex
+        {
+            get { return false; }
+        }
+
+        [DataMember]
+        public override EnumTextualPlaceholderFormatting Formatting { get; set; }
+    }
+}
