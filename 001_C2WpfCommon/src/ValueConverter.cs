@@ -2,6 +2,17 @@ namespace C2Wpf.Common
 {
     using System;
     using System.Globalization;
+    using System.Windows.Data;
+
+    /// <summary>
+    /// Untyped base of ValueConverter&lt;_Source, _Target&gt;, as WPF bindings call it.
+    /// </summary>
+    public abstract class ValueConverter : IValueConverter
+    {
+        public abstract object Convert(object value, Type targetType, object parameter, CultureInfo culture);
+
+        public abstract object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture);
+    }
 
     public abstract class ValueConverter<_Source, _Target> : ValueConverter
     {

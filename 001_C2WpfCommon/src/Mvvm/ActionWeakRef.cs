@@ -62,4 +62,55 @@ namespace C2Wpf.Common.Mvvm
             }
         }
     }
+
+    /// <summary>
+    /// Delegate callback with weak referce to target
+    /// </summary>
+    public class ActionWeakRef<T> : ActionWeakRef, IActionRefOneParam
+    {
+        public ActionWeakRef(Action<T> action)
+            : this(action.Target, action)
+        {
+        }
+
+        public ActionWeakRef(object actionOwner, Action<T> action)
+            : base(actionOwner, action.Method, new WeakReference(action.Target))
+            
+        {
+        }
+
+        /// <summary>
+        /// Same rules as Execute(): the call is skipped silently once the target or owner is gone,
+        /// and the parameter is boxed for Invoke.
+        /// </summary>
+        public void Execute(T parameter)
+        {
+            if (m_weakReference != null && m_weakReference.ValidForExecution)
+            {
+                if (m_weakReference.MethodInfo.IsStatic)
+                {
+                    m_weakReference.MethodInfo.Invoke(null, new object[] { parameter }); //do call!
+                }
+                else
+                {
+                    var actionTarget = m_weakReference.ActionTarget;
+                    if (actionTarget != null)
+                    {
+                        m_weakReference.MethodInfo.Invoke(actionTarget, new object[] { parameter }); //do call!
+                    }
+                }
+            }
+        }
+
+        #region IActionRefOneParam Members
+
+        public void Execute(object parameter)
+        {
+            // Messenger passes messages as object. Anything that is not a T throws
+            // InvalidCastException here, and null throws for a value-type T.
+            T val = (T)parameter;
+            Execute(val);
+        }
+        #endregion
+    }
 }
