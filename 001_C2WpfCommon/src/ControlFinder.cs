@@ -47,14 +47,11 @@ namespace C2Wpf.Common
                         break;
                     }
                 }
-                else
-                {
-                    // Descends only into children that are not T, so a T whose Name differs is
-                    // never searched inside.
-                    childFound = FindChild<T>(objChild, strChildName);
-                    if (childFound != null)
-                        break;
-                }
+                // Any child that is not the match, a T with another Name included, is searched
+                // inside before its next sibling.
+                childFound = FindChild<T>(objChild, strChildName);
+                if (childFound != null)
+                    break;
             }
             return childFound;
         }

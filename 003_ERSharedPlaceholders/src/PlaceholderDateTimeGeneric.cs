@@ -67,7 +67,8 @@ namespace ER.Shared.Placeholders
 
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderDateTime {Format = Format, ID = ID};
+            return new PlaceholderDateTimeGeneric(m_strDisplayName, m_customData, m_callbackSupportsMailFormat)
+                {Format = Format, ID = ID};
         }
 
         public override string DisplayName => m_strDisplayName;
