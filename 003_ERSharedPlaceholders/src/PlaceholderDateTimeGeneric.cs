@@ -60,6 +60,7 @@ namespace ER.Shared.Placeholders
             set => m_callbackSupportsMailFormat = value;
         }
 
+        [DataMember(Name = "DisplayName")]
         protected string m_strDisplayName;
         private Function<EnumMailFormat, bool> m_callbackSupportsMailFormat;
 
