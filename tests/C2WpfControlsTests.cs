@@ -187,11 +187,12 @@ namespace C2Wpf.Tests
         }
 
         [Fact]
-        public async Task ItemsPicker_FailingSource_EndsLoadWithoutItems()
+        public async Task ItemsPicker_FailingSource_EndsLoadWithoutItems_AndNextLoadWorks()
         {
             // IMessageBoxService names WPF types, so no implementation of it loads here; without
             // one the error is dropped.
             var source = new Source();
+            var load = source.Load;
             source.Load = (strFilter, cancellationToken) => Task.FromException<IList>(new InvalidOperationException());
             var picker = new CtrlItemsPickerViewModel(source, null);
 
@@ -199,6 +200,10 @@ namespace C2Wpf.Tests
 
             Assert.False(picker.IsLoading);
             Assert.Empty(picker.Items);
+
+            source.Load = load;
+            await WhenLoaded(picker, () => picker.CommandSearch.Execute(null));
+            Assert.Equal(3, picker.Items.Count);
         }
 
         [Fact]

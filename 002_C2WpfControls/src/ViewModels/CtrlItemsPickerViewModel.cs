@@ -251,6 +251,9 @@ namespace C2Wpf.Controls.ViewModels
             }
             catch (Exception ex)
             {
+                // The fault is handled here, so the next load's cancel and wait must not throw it
+                // again.
+                m_getItemsTask = CancellableTask.Empty();
                 // Errors are shown only when a message box service was supplied; otherwise they
                 // are dropped.
                 if (m_messageBoxService != null)
