@@ -29,6 +29,17 @@ namespace C2Wpf.Tests
             Assert.Equal("Company", company.DisplayName);
             Assert.Equal("{Company}", company.Clone().Tag);
             Assert.False(company.IsComplex);
+
+            // A placeholder that is not complex keeps its ID and settings in the copy too.
+            Assert.Equal("{Autorespond message 2}", new PlaceholderAutorespondMessage {ID = 2}.Clone().Tag);
+            var attachments = (PlaceholderMessageAttachmentsFilenames)new PlaceholderMessageAttachmentsFilenames
+            {
+                Mode = PlaceholderMessageAttachmentsFilenames.EnumMode.OnlyName,
+                Formatting = EnumTextualPlaceholderFormatting.UpperCase, ID = 1
+            }.Clone();
+            Assert.Equal(PlaceholderMessageAttachmentsFilenames.EnumMode.OnlyName, attachments.Mode);
+            Assert.Equal(EnumTextualPlaceholderFormatting.UpperCase, attachments.Formatting);
+            Assert.Equal("{Attachment filenames 1}", attachments.Tag);
         }
 
         [Fact]

@@ -14,7 +14,7 @@ namespace ER.Shared.Placeholders
 
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderAutorespondMessage();
+            return new PlaceholderAutorespondMessage {ID = ID};
         }
 
         public override bool ExistInFormat(EnumMailFormat format)

@@ -25,7 +25,7 @@ namespace ER.Shared.Placeholders
 
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderFaxAsLink();
+            return new PlaceholderFaxAsLink {Formatting = Formatting, ID = ID};
         }
 
         [DataMember]

@@ -25,7 +25,7 @@ namespace ER.Shared.Placeholders
 
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderHomePhoneAsLink();
+            return new PlaceholderHomePhoneAsLink {Formatting = Formatting, ID = ID};
         }
 
         [DataMember]

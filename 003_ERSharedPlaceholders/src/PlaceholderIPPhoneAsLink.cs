@@ -25,7 +25,7 @@ namespace ER.Shared.Placeholders
 
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderIPPhoneAsLink();
+            return new PlaceholderIPPhoneAsLink {Formatting = Formatting, ID = ID};
         }
 
         [DataMember]

@@ -15,7 +15,7 @@ namespace ER.Shared.Placeholders
 
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderMessageAttachmentFilename();
+            return new PlaceholderMessageAttachmentFilename {ID = ID};
         }
 
         public override bool ExistInFormat(EnumMailFormat format)

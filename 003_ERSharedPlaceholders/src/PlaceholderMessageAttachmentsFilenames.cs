@@ -36,7 +36,7 @@ namespace ER.Shared.Placeholders
 
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderMessageAttachmentsFilenames();
+            return new PlaceholderMessageAttachmentsFilenames {Mode = Mode, Formatting = Formatting, ID = ID};
         }
 
         [DataMember]

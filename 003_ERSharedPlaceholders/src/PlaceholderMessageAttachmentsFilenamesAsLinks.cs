@@ -17,7 +17,7 @@ namespace ER.Shared.Placeholders
 
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderMessageAttachmentsFilenamesAsLinks();
+            return new PlaceholderMessageAttachmentsFilenamesAsLinks {Formatting = Formatting, ID = ID};
         }
 
         public override bool ExistInFormat(EnumMailFormat format)

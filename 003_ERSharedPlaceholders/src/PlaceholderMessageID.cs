@@ -15,7 +15,7 @@ namespace ER.Shared.Placeholders
     {
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderMessageID();
+            return new PlaceholderMessageID {Formatting = Formatting, ID = ID};
         }
 
         public override string DisplayName => "Message ID";

@@ -15,7 +15,7 @@ namespace ER.Shared.Placeholders
     {
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderMessageSubject();
+            return new PlaceholderMessageSubject {Formatting = Formatting, ID = ID};
         }
 
         public override string DisplayName => "Message subject";

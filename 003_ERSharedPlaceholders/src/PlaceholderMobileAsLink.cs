@@ -25,7 +25,7 @@ namespace ER.Shared.Placeholders
 
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderMobileAsLink();
+            return new PlaceholderMobileAsLink {Formatting = Formatting, ID = ID};
         }
 
         [DataMember]

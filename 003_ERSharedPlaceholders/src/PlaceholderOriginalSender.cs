@@ -7,7 +7,7 @@ namespace ER.Shared.Placeholders
 {
     /// <summary>
     /// Original sender placeholder for automatic, HTML and plain text mail. It has no settings, so
-    /// a copy differs from the source only by its ID.
+    /// a copy carries only its ID.
     /// </summary>
     [DataContract(Namespace = "http://www.calnelia.com")]
     [Serializable]
@@ -17,7 +17,7 @@ namespace ER.Shared.Placeholders
 
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderOriginalSender();
+            return new PlaceholderOriginalSender {ID = ID};
         }
 
         public override bool ExistInFormat(EnumMailFormat format)

@@ -17,7 +17,7 @@ namespace ER.Shared.Placeholders
 
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderOriginalSubject();
+            return new PlaceholderOriginalSubject {Formatting = Formatting, ID = ID};
         }
 
         public override bool ExistInFormat(EnumMailFormat format)

@@ -37,7 +37,7 @@ namespace ER.Shared.Placeholders
         /// </summary>
         public override Common.IPlaceholderDesc Clone()
         {
-            return new PlaceholderPhoneAsLink();
+            return new PlaceholderPhoneAsLink {Formatting = Formatting, ID = ID};
         }
 
         [DataMember]

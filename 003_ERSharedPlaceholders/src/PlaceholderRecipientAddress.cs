@@ -15,7 +15,7 @@ namespace ER.Shared.Placeholders
     {
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderRecipientAddress();
+            return new PlaceholderRecipientAddress {Formatting = Formatting, ID = ID};
         }
 
         public override string DisplayName => "Recipient address";

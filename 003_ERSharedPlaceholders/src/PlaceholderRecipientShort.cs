@@ -15,7 +15,7 @@ namespace ER.Shared.Placeholders
     {
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderRecipientShort();
+            return new PlaceholderRecipientShort {Formatting = Formatting, ID = ID};
         }
 
         public override string DisplayName => "Recipient address";

@@ -17,7 +17,7 @@ namespace ER.Shared.Placeholders
 
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderRtCloseTag();
+            return new PlaceholderRtCloseTag {ID = ID};
         }
 
         public override bool ExistInFormat(EnumMailFormat format)

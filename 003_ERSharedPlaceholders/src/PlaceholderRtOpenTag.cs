@@ -16,7 +16,7 @@ namespace ER.Shared.Placeholders
 
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderRtOpenTag();
+            return new PlaceholderRtOpenTag {ID = ID};
         }
 
         public override bool ExistInFormat(EnumMailFormat format)

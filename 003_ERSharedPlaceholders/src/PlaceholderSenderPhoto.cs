@@ -16,7 +16,7 @@ namespace ER.Shared.Placeholders
 
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderSenderPhoto();
+            return new PlaceholderSenderPhoto {ID = ID};
         }
 
         public override bool ExistInFormat(EnumMailFormat format)

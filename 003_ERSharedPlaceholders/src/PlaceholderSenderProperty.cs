@@ -28,6 +28,7 @@ namespace ER.Shared.Placeholders
             // Formatting must be copied by hand because the constructor only takes the name.
             var clone = new PlaceholderSenderProperty(m_strDisplayName);
             clone.Formatting = Formatting;
+            clone.ID = ID;
             return clone;
         }
 

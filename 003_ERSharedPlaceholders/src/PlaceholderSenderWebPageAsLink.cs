@@ -17,11 +17,11 @@ namespace ER.Shared.Placeholders
         }
 
         /// <summary>
-        /// A fresh instance is returned, so Formatting on the copy starts at DoNotChange.
+        /// Copies Formatting and the ID, so the copy produces the same tag.
         /// </summary>
         public override Common.IPlaceholderDesc Clone()
         {
-            return new PlaceholderSenderWebPageAsLink();
+            return new PlaceholderSenderWebPageAsLink {Formatting = Formatting, ID = ID};
         }
 
         /// <summary>

@@ -19,12 +19,11 @@ namespace ER.Shared.Placeholders
         }
 
         /// <summary>
-        /// A fresh instance is returned, so Formatting is not carried to the copy and starts at
-        /// DoNotChange.
+        /// Copies Formatting and the ID, so the copy produces the same tag.
         /// </summary>
         public override Common.IPlaceholderDesc Clone()
         {
-            return new PlaceholderSenderWebPageWithHttp();
+            return new PlaceholderSenderWebPageWithHttp {Formatting = Formatting, ID = ID};
         }
 
         /// <summary>

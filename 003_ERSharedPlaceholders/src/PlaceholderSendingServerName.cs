@@ -18,11 +18,11 @@ namespace ER.Shared.Placeholders
         }
 
         /// <summary>
-        /// Formatting is not copied, so the clone has DoNotChange.
+        /// Copies Formatting and the ID, so the copy produces the same tag.
         /// </summary>
         public override Common.IPlaceholderDesc Clone()
         {
-            return new PlaceholderSendingServerName();
+            return new PlaceholderSendingServerName {Formatting = Formatting, ID = ID};
         }
 
         public override string DisplayName
