@@ -111,6 +111,11 @@ namespace C2Wpf.Common.Mvvm
             T val = (T)parameter;
             Execute(val);
         }
+
+        bool IActionRefOneParam.ValidForExecution
+        {
+            get { return m_weakReference != null && m_weakReference.ValidForExecution; }
+        }
         #endregion
     }
 }

@@ -9,5 +9,10 @@ namespace C2Wpf.Common.Mvvm
         /// Untyped, so recipients of any message type share one list.
         /// </summary>
         void Execute(object parameter);
+
+        /// <summary>
+        /// False once the target or owner has been collected, so the call can never run again.
+        /// </summary>
+        bool ValidForExecution { get; }
     }
 }

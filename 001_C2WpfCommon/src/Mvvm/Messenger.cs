@@ -31,7 +31,7 @@ namespace C2Wpf.Common.Mvvm
                 m_recipients.Add(messageType, recipients);
             }
             // Only a weak link to the handler is kept, so listening does not keep actionOwner
-            // alive. Dead entries stay in the list and are skipped on Send.
+            // alive. Dead entries are skipped on Send and dropped at the next Listen.
             var recipient = new MessengerRecipient(new ActionWeakRef<TMessage>(actionOwner, action));
             recipients.Add(recipient);
         }

@@ -43,6 +43,9 @@ namespace C2Wpf.Common.Mvvm
         /// <param name="recipient">Recipient</param>
         public void Add(MessengerRecipient recipient)
         {
+            // Entries whose handler can no longer run are dropped here, so the list does not grow
+            // with every discarded listener.
+            m_data.RemoveAll(x => !x.ActionToExecute.ValidForExecution);
             m_data.Add(recipient);
         }
 
