@@ -147,7 +147,7 @@ namespace C2Wpf.Controls.ViewModels
             m_dataSource = dataSource;
             m_messageBoxService = messageBoxService;
 
-            CommandRefresh = new RelayCommand(() => { OnCommandRefreshDataAsync(); });
+            CommandRefresh = new RelayCommand(async () => { await OnCommandRefreshDataAsync(); });
             CommandCancel = new RelayCommand(() => { OnCommandCancel(); });
             CommandSearch = new RelayCommand(() => OnCommandSearch());
             CommandSearchClear = new RelayCommand(() => OnCommandSearchClear());
@@ -181,15 +181,20 @@ namespace C2Wpf.Controls.ViewModels
 
         private async Task RefreshDataAsync(string filter, bool bForceLoadFromDataSource)
         {
-            // A refresh that arrives while another is running is dropped, not queued.
-            if (IsLoading)
-                return;
+            // A refresh that arrives while another is running is dropped, not queued. The check
+            // and the set are one step, since the DataSource setter starts its load on a pool
+            // thread.
+            lock (m_lockLoading)
+            {
+                if (IsLoading)
+                    return;
+
+                IsLoaded = false;
+                IsLoading = true;
+            }
 
             try
             {
-                IsLoaded = false;
-                IsLoading = true;
-
                 await ForceGetItemsAsync(filter, bForceLoadFromDataSource);
             }
             finally
@@ -241,7 +246,9 @@ namespace C2Wpf.Controls.ViewModels
                 {
                     task = m_dataSource.GetItemsAsync(filter, cts.Token);
                 }
-                // The task is stored before awaiting so Cancel can reach the running load.
+                // The task is stored before awaiting so Cancel can reach the running load; the
+                // finished one it replaces is disposed.
+                m_getItemsTask.Dispose();
                 m_getItemsTask = new CancellableTask(task, cts);
 
                 Items = await task;
@@ -253,6 +260,7 @@ namespace C2Wpf.Controls.ViewModels
             {
                 // The fault is handled here, so the next load's cancel and wait must not throw it
                 // again.
+                m_getItemsTask.Dispose();
                 m_getItemsTask = CancellableTask.Empty();
                 // Errors are shown only when a message box service was supplied; otherwise they
                 // are dropped.
@@ -288,6 +296,7 @@ namespace C2Wpf.Controls.ViewModels
         readonly IMessageBoxService m_messageBoxService;
 
         CancellableTask m_getItemsTask;
+        readonly object m_lockLoading = new object();
 
 
         IDataSource m_dataSource;
