@@ -81,6 +81,20 @@ namespace C2Wpf.Tests
             }
         }
 
+        /// <summary>
+        /// Keeps what an async void command throws, which without a context would end the process.
+        /// </summary>
+        private class ThrownRecorder : SynchronizationContext
+        {
+            public Exception Thrown;
+
+            public override void Post(SendOrPostCallback callback, object state)
+            {
+                try { callback(state); }
+                catch (Exception ex) { Thrown = ex; }
+            }
+        }
+
         private static async Task WhenLoaded(CtrlItemsPickerViewModel picker, Action start)
         {
             var loaded = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
@@ -204,6 +218,19 @@ namespace C2Wpf.Tests
             source.Load = load;
             await WhenLoaded(picker, () => picker.CommandSearch.Execute(null));
             Assert.Equal(3, picker.Items.Count);
+
+            // Cancel waits for a load that fails after it; the fault stays the load's to report.
+            var pending = new TaskCompletionSource<IList>();
+            source.Load = (strFilter, cancellationToken) => pending.Task;
+            var context = SynchronizationContext.Current;
+            var recorder = new ThrownRecorder();
+            SynchronizationContext.SetSynchronizationContext(recorder);
+            picker.CommandSearch.Execute(null);
+            picker.CommandCancel.Execute(null);
+            SynchronizationContext.SetSynchronizationContext(context);
+            await WhenLoaded(picker, () => pending.SetException(new InvalidOperationException()));
+            Assert.Empty(picker.Items);
+            Assert.Null(recorder.Thrown);
         }
 
         [Fact]

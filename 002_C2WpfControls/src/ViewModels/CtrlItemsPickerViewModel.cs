@@ -167,7 +167,16 @@ namespace C2Wpf.Controls.ViewModels
         private async void OnCommandCancel()
         {
             if (m_getItemsTask!=null)
-                await m_getItemsTask.CancelAndWaitAsync();
+            {
+                try
+                {
+                    await m_getItemsTask.CancelAndWaitAsync();
+                }
+                catch (Exception)
+                {
+                    // A load that fails while cancel waits reports the fault itself.
+                }
+            }
         }
         private async void OnCommandSearch()
         {
