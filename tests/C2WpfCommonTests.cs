@@ -26,10 +26,12 @@ namespace C2Wpf.Tests
         private class Recorder
         {
             public readonly List<string> Log = new List<string>();
+            public Messenger Messenger;
 
             public void First(Message message) { Log.Add("first " + message.GetType().Name); }
             public void Second(Message message) { Log.Add("second " + message.GetType().Name); }
             public void Derived(DerivedMessage message) { Log.Add("derived"); }
+            public void ListenSecond(Message message) { Messenger.Listen<Message>(this, Second); }
             public void Run() { Log.Add("run"); }
             public void Add(int iValue) { Log.Add("add " + iValue); }
             public int Answer() { return 42; }
@@ -90,7 +92,7 @@ namespace C2Wpf.Tests
         }
 
         [Fact]
-        public void Messenger_SkipsHandlerWhoseOwnerWasCollected()
+        public void Messenger_SkipsHandlerWhoseOwnerWasCollected_AndTakesListenDuringSend()
         {
             var recorder = new Recorder();
             var messenger = new Messenger();
@@ -101,6 +103,13 @@ namespace C2Wpf.Tests
             messenger.Send(new Message());
 
             Assert.Equal(new[] {"first Message"}, recorder.Log);
+
+            // A handler that listens during Send adds a listener for the next message.
+            recorder.Messenger = messenger;
+            messenger.Listen<Message>(recorder, recorder.ListenSecond);
+            messenger.Send(new Message());
+            messenger.Send(new Message());
+            Assert.Equal(new[] {"first Message", "first Message", "first Message", "second Message"}, recorder.Log);
         }
 
         [Fact]

@@ -51,9 +51,9 @@ namespace C2Wpf.Common.Mvvm
             if (recipients == null || recipients.Count <= 0)
                 return;
 
-            // A handler that calls Listen for this same type during Send changes the list being
-            // enumerated, and List then throws.
-            foreach (var recipient in recipients)
+            // Walks a copy, so a handler may call Listen for this same type during Send; the new
+            // listener gets the next message.
+            foreach (var recipient in recipients.ToList())
             {
                 recipient.ActionToExecute.Execute(message);
             }
