@@ -37,13 +37,13 @@ namespace C2Wpf.Common
                         var objChildFwkElement = objChild as FrameworkElement;
                         if (objChildFwkElement != null && objChildFwkElement.Name == strChildName)
                         {
-                            childFound = (T)objChild;
+                            childFound = objChildFound;
                             break;
                         }
                     }
                     else
                     {
-                        childFound = (T)objChild;
+                        childFound = objChildFound;
                         break;
                     }
                 }

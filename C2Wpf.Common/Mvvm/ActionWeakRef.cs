@@ -108,8 +108,7 @@ namespace C2Wpf.Common.Mvvm
         {
             // Messenger passes messages as object. Anything that is not a T throws
             // InvalidCastException here, and null throws for a value-type T.
-            T val = (T)parameter;
-            Execute(val);
+            Execute((T)parameter);
         }
 
         bool IActionRefOneParam.ValidForExecution

@@ -37,7 +37,7 @@ namespace C2Wpf.Controls.ViewModels
                 var fallbackValue = new ObservableCollection<C2TreeViewNode>();
                 // The fallback holds one loading node, so the tree shows a placeholder row until
                 // the task completes.
-                fallbackValue.Add(new C2TreeViewNodeLoading() as C2TreeViewNode);
+                fallbackValue.Add(new C2TreeViewNodeLoading());
                 m_nodesLoaderTask = new NotifyTaskCompletion<ObservableCollection<C2TreeViewNode>>(task, fallbackValue);
 
                 return m_nodesLoaderTask;

@@ -72,7 +72,7 @@ namespace C2Wpf.Controls.ViewModels
                 var fallbackValue = new ObservableCollection<C2TreeViewNode>();
                 // Until the load completes the node shows a single loading child, which also lets
                 // the view offer an expander before any child is known.
-                fallbackValue.Add(new C2TreeViewNodeLoading() as C2TreeViewNode);
+                fallbackValue.Add(new C2TreeViewNodeLoading());
                 m_nodesLoaderTask = new NotifyTaskCompletion<ObservableCollection<C2TreeViewNode>>(task, fallbackValue);
 
                 return m_nodesLoaderTask;

@@ -124,8 +124,7 @@ namespace C2Wpf.Controls.ViewModels
 
         public void RaiseItemDoubleClick()
         {
-            var handler = ItemDoubleClick;
-            handler?.Invoke(this, EventArgs.Empty);
+            ItemDoubleClick?.Invoke(this, EventArgs.Empty);
         }
         #endregion
 
