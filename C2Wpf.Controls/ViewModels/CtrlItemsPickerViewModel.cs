@@ -17,8 +17,8 @@ namespace C2Wpf.Controls.ViewModels
 
         public object SelectedItem
         {
-            get { return m_SelectedItem; }
-            set { SetProperty(ref m_SelectedItem, value); }
+            get { return m_selectedItem; }
+            set { SetProperty(ref m_selectedItem, value); }
         }
 
         public IDataSource DataSource
@@ -316,7 +316,7 @@ namespace C2Wpf.Controls.ViewModels
         private bool m_bCanSearch;
 
         protected internal Task FilterTextTask;
-        private object m_SelectedItem;
+        private object m_selectedItem;
 
         #endregion
     }
