@@ -33,7 +33,7 @@ namespace ER.Shared.Placeholders
         }
 
         /// <summary>
-        /// A fresh instance is returned, so Formatting starts at DoNotChange.
+        /// Copies Formatting and the ID, so the copy produces the same tag.
         /// </summary>
         public override Common.IPlaceholderDesc Clone()
         {
